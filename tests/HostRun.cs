@@ -1,0 +1,38 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>Starts the host as a player does, in a working folder of its own.</summary>
+    static class HostRun
+    {
+        public static string NewFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "mods-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            return folder;
+        }
+
+        public static string Run(string commands, string folder = null)
+        {
+            ProcessStartInfo start = new ProcessStartInfo("mono", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Host.exe"))
+            {
+                WorkingDirectory = folder ?? NewFolder(),
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                UseShellExecute = false,
+            };
+            using (Process host = Process.Start(start))
+            {
+                host.StandardInput.Write(commands.Replace(';', '\n'));
+                host.StandardInput.Close();
+                string output = host.StandardOutput.ReadToEnd();
+                host.WaitForExit();
+                Assert.Equal(0, host.ExitCode);
+                return output;
+            }
+        }
+    }
+}
