@@ -171,7 +171,7 @@ namespace Host
 
         static void State(GameObject main, GameObject ui, Light sun, TreeManager trees, TreeTool tool)
         {
-            Console.WriteLine("camera rect {0}, angles {1}", main.GetComponent<Camera>().rect, main.transform.eulerAngles);
+            Console.WriteLine("camera rect " + main.GetComponent<Camera>().rect);
             Console.WriteLine("overlay {0}, UIView camera {1}", OnOff(main.GetComponent<OverlayEffect>().enabled), OnOff(ui.GetComponent<Camera>().enabled));
             Console.WriteLine("chirper " + (GameObject.Find("Chirper") == null ? "gone" : "there"));
             Console.WriteLine("light angles {0}, intensity {1:0.###}, color {2}", sun.transform.eulerAngles, sun.intensity, sun.color);
