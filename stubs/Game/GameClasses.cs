@@ -4,7 +4,23 @@ using ColossalFramework;
 using ColossalFramework.Plugins;
 using UnityEngine;
 
-public class CameraController : MonoBehaviour { }
+/// <summary>Looks at its target from a distance that the scroll wheel halves or doubles.</summary>
+public class CameraController : MonoBehaviour
+{
+    public float m_minDistance = 40, m_maxDistance = 4000, m_currentDistance = 1000;
+    public Vector3 m_targetPosition;
+    public Vector2 m_currentAngle = new Vector2(90, 45);
+
+    void Update()
+    {
+        m_currentDistance = Mathf.Clamp(m_currentDistance * Mathf.Pow(2, -Input.GetAxis("Mouse ScrollWheel")), m_minDistance, m_maxDistance);
+        float yaw = m_currentAngle.x * Mathf.Deg2Rad, pitch = m_currentAngle.y * Mathf.Deg2Rad;
+        transform.eulerAngles = new Vector3(m_currentAngle.y, m_currentAngle.x, 0);
+        transform.position = new Vector3(m_targetPosition.x - Mathf.Sin(yaw) * Mathf.Cos(pitch) * m_currentDistance,
+            m_targetPosition.y + Mathf.Sin(pitch) * m_currentDistance,
+            m_targetPosition.z - Mathf.Cos(yaw) * Mathf.Cos(pitch) * m_currentDistance);
+    }
+}
 
 public class OverlayEffect : MonoBehaviour { }
 

@@ -145,6 +145,10 @@ namespace UnityEngine
     {
         public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
         public static float Abs(float f) { return Math.Abs(f); }
+        public const float Deg2Rad = (float)(Math.PI / 180);
+        public static float Sin(float f) { return (float)Math.Sin(f); }
+        public static float Cos(float f) { return (float)Math.Cos(f); }
+        public static float Clamp(float value, float min, float max) { return Math.Max(min, Math.Min(max, value)); }
     }
 
     public enum KeyCode
@@ -162,10 +166,20 @@ namespace UnityEngine
     public static class Input
     {
         internal static readonly List<KeyCode> down = new List<KeyCode>();
+        internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         internal static bool mouseDown, mouseUp;
         public static Vector3 mousePosition { get; internal set; }
 
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
+        public static bool GetKey(KeyCode key) { return down.Contains(key); }
+
+        /// <summary>"Mouse ScrollWheel", "Mouse X" or "Mouse Y": this frame's movement.</summary>
+        public static float GetAxis(string axisName)
+        {
+            float value;
+            return axes.TryGetValue(axisName, out value) ? value : 0;
+        }
+
         public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
     }

@@ -44,7 +44,7 @@ namespace Host
         {
             GameObject main = new GameObject("Main Camera");
             main.AddComponent<Camera>().rect = new Rect(0, 0.1f, 1, 0.9f);
-            main.AddComponent<CameraController>();
+            main.AddComponent<CameraController>().m_targetPosition = new Vector3(0, game.SampleTerrainHeight(0, 0), 0);
             main.AddComponent<OverlayEffect>();
             GameObject ui = new GameObject("UIView");
             ui.AddComponent<Camera>();
@@ -108,6 +108,15 @@ namespace Host
                             Input.mouseUp = true;
                             Frame();
                             break;
+                        case "scroll":
+                            Input.axes["Mouse ScrollWheel"] = float.Parse(a[1]);
+                            Frame();
+                            break;
+                        case "mouse":
+                            Input.axes["Mouse X"] = float.Parse(a[1]);
+                            Input.axes["Mouse Y"] = float.Parse(a[2]);
+                            Frame();
+                            break;
                         case "frames":
                             for (int n = int.Parse(a[1]); n > 0; n--) Frame();
                             break;
@@ -152,6 +161,7 @@ namespace Host
             GUI.clickUsed = false;
             Send(Object.FindObjectsOfType<MonoBehaviour>(), "OnGUI");
             Input.down.Clear();
+            Input.axes.Clear();
             Input.mouseDown = Input.mouseUp = false;
         }
 
@@ -172,6 +182,10 @@ namespace Host
         static void State(GameObject main, GameObject ui, Light sun, TreeManager trees, TreeTool tool)
         {
             Console.WriteLine("camera rect " + main.GetComponent<Camera>().rect);
+            Vector3 at = main.transform.position;
+            CameraController controller = main.GetComponent<CameraController>();
+            Console.WriteLine("camera position {0}, angles {1}, {2:0.##} above ground, zoom {3:0.##} of {4}, first-person {5}", at, main.transform.eulerAngles,
+                at.y - game.SampleTerrainHeight(at.x, at.z), controller.m_currentDistance, controller.m_maxDistance, OnOff(!controller.enabled));
             Console.WriteLine("overlay {0}, UIView camera {1}", OnOff(main.GetComponent<OverlayEffect>().enabled), OnOff(ui.GetComponent<Camera>().enabled));
             Console.WriteLine("chirper " + (GameObject.Find("Chirper") == null ? "gone" : "there"));
             Console.WriteLine("light angles {0}, intensity {1:0.###}, color {2}", sun.transform.eulerAngles, sun.intensity, sun.color);
