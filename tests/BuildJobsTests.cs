@@ -10,6 +10,7 @@ namespace Tests
         {
             string output = HostRun.Run("");
             Assert.Contains("25 Spaces W/ Right Price: Can unlock the full map, the block price rises when unlocking the map.", output);
+            Assert.Contains("Enhanced Zoom: Increases max zoom out level, adds FPS camera at max zoom in.", output);
             Assert.Contains("Chirpy Exterminator: Gets rid of Chirpy, the bird we all love to hate.", output);
             Assert.Contains("HideUI: Toggle the game's UI on/ off", output);
             Assert.Contains("Moving Sun: Moves the sun slowly around your city.", output);
@@ -49,7 +50,7 @@ namespace Tests
         {
             string output = HostRun.Run("key KeypadPlus;state;key KeypadPlus;state;key KeypadMinus;state;key KeypadMinus;state;"
                 + "tool none;key KeypadPlus;tool tree;state");
-            string[] tools = output.Split('\n').Where(l => l.StartsWith("tree tool")).ToArray();
+            string[] tools = HostRun.Lines(output, "tree tool");
             Assert.Equal(new[] { "tree tool Brush, size 32, strength 500", "tree tool Brush, size 82, strength 500", "tree tool Brush, size 32, strength 2000",
                 "tree tool Single, size 32, strength 2000", "tree tool Single, size 32, strength 2000" }, tools);
         }

@@ -1,20 +1,14 @@
 using System.IO;
-using System.Linq;
 using Xunit;
 
 namespace Tests
 {
     public class EnhancedZoomTests
     {
-        static string[] Camera(string output)
-        {
-            return output.Split('\n').Where(l => l.StartsWith("camera position")).ToArray();
-        }
-
         [Fact]
         public void ZoomOutStopsAtTheRaisedMaximumUntilUnload()
         {
-            string[] camera = Camera(HostRun.Run("scroll -10;state;unload;state"));
+            string[] camera = HostRun.Lines(HostRun.Run("scroll -10;state;unload;state"), "camera position");
             Assert.EndsWith("zoom 16000 of 16000, first-person off", camera[0]);
             Assert.EndsWith("zoom 16000 of 4000, first-person off", camera[1]);
         }
@@ -22,7 +16,7 @@ namespace Tests
         [Fact]
         public void FullZoomInWalksOnTheGroundUntilScrollingOut()
         {
-            string[] camera = Camera(HostRun.Run("scroll 4;state;scroll 1;state;key W;key W;state;scroll -1;frames 1;state"));
+            string[] camera = HostRun.Lines(HostRun.Run("scroll 4;state;scroll 1;state;key W;key W;state;scroll -1;frames 1;state"), "camera position");
             Assert.EndsWith("zoom 62.5 of 16000, first-person off", camera[0]);
             Assert.Equal("camera position 0,72,0, angles 0,90,0, 2 above ground, zoom 40 of 16000, first-person on", camera[1]);
             Assert.Equal("camera position 2,72.4,0, angles 0,90,0, 2 above ground, zoom 40 of 16000, first-person on", camera[2]);
@@ -36,7 +30,7 @@ namespace Tests
             const string floatTwoSteps = "scroll 5;key Tab;key W;key W;state;";
             Assert.Contains("1.6 above ground", HostRun.Run(floatTwoSteps, folder));
             File.WriteAllText(file, File.ReadAllText(file).Replace(">Tab<", ">F<"));
-            string[] camera = Camera(HostRun.Run(floatTwoSteps + "key F;key W;key W;state", folder));
+            string[] camera = HostRun.Lines(HostRun.Run(floatTwoSteps + "key F;key W;key W;state", folder), "camera position");
             Assert.Contains("2 above ground", camera[0]);
             Assert.Contains("4,72.4,0, angles 0,90,0, 1.6 above ground", camera[1]);
             File.WriteAllText(file, "damaged");

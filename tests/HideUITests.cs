@@ -1,4 +1,3 @@
-using System.Linq;
 using Xunit;
 
 namespace Tests
@@ -8,8 +7,7 @@ namespace Tests
         [Fact]
         public void F11HidesAndShowsTheUIAndUnloadingShowsIt()
         {
-            string[] lines = HostRun.Run("key F11;frames 1;state;key F11;state;key F11;frames 1;unload;state").Split('\n');
-            string[] camera = lines.Where(l => l.StartsWith("camera rect") || l.StartsWith("overlay")).ToArray();
+            string[] camera = HostRun.Lines(HostRun.Run("key F11;frames 1;state;key F11;state;key F11;frames 1;unload;state"), "camera rect", "overlay");
             Assert.Equal(new[] {
                 "camera rect 0,0,1,1", "overlay off, UIView camera off",
                 "camera rect 0,0.1,1,0.9", "overlay on, UIView camera on",

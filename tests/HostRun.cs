@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace Tests
@@ -13,6 +14,12 @@ namespace Tests
             string folder = Path.Combine(Path.GetTempPath(), "mods-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             return folder;
+        }
+
+        /// <summary>The lines of the host's output that start with one of the prefixes.</summary>
+        public static string[] Lines(string output, params string[] prefixes)
+        {
+            return output.Split('\n').Where(l => prefixes.Any(l.StartsWith)).ToArray();
         }
 
         public static string Run(string commands, string folder = null)

@@ -8,11 +8,6 @@ namespace Tests
 {
     public class MovingSunTests
     {
-        static string[] Gui(string output)
-        {
-            return output.Split('\n').Where(l => l.StartsWith("gui")).ToArray();
-        }
-
         [Fact]
         public void SunMovesOnItsArcWithSimulationSpeedAndStopsWhenPaused()
         {
@@ -36,10 +31,10 @@ namespace Tests
         [Fact]
         public void PanelControlsActOnClicksAndItMovesAndWidens()
         {
-            string[] gui = Gui(HostRun.Run("state;key P;state;click 440 368;click 350 550;click 487 365;click 521.25 410;"
+            string[] gui = HostRun.Lines(HostRun.Run("state;key P;state;click 440 368;click 350 550;click 487 365;click 521.25 410;"
                 + "click 420 430;click 420 470;frames 1;state;click 465 550;frames 1;state;"
                 + "drag 400 325 500 425;drag 720 500 800 500;click 790 425;frames 1;state;"
-                + "key P;drag 800 500 600 500;click 710 425;frames 1;state"));
+                + "key P;drag 800 500 600 500;click 710 425;frames 1;state"), "gui");
             Assert.Equal("gui ", gui[0]);
             Assert.Contains("North | Auto:On | Save | Load | Reset | HotKey: P | Speed: | 0.1351176 |", gui[1]);
             Assert.Contains("South | Auto:Off", gui[2]);
@@ -56,7 +51,7 @@ namespace Tests
         [Fact]
         public void HotkeyCanBeChanged()
         {
-            string[] gui = Gui(HostRun.Run("key P;click 470 530;key K;state;click 470 530;key P;frames 1;state;key K;frames 1;state"));
+            string[] gui = HostRun.Lines(HostRun.Run("key P;click 470 530;key K;state;click 470 530;key P;frames 1;state;key K;frames 1;state"), "gui");
             Assert.Contains("| Set: K |", gui[0]);
             Assert.Contains("| HotKey: K |", gui[1]);
             Assert.Equal("gui ", gui[2]);
@@ -68,12 +63,12 @@ namespace Tests
             string folder = HostRun.NewFolder(), file = Path.Combine(folder, "MovingSun.dat");
             HostRun.Run("key P;click 521.25 410;click 585 550", folder);
             Assert.True(File.Exists(file));
-            string[] gui = Gui(HostRun.Run("key P;state;click 453.75 410;frames 1;state;click 525 550;frames 1;state", folder));
+            string[] gui = HostRun.Lines(HostRun.Run("key P;state;click 453.75 410;frames 1;state;click 525 550;frames 1;state", folder), "gui");
             Assert.Contains("E/W Offset: | 90 |", gui[0]);
             Assert.Contains("E/W Offset: | -90 |", gui[1]);
             Assert.Contains("E/W Offset: | 90 |", gui[2]);
             File.WriteAllText(file, "damaged");
-            Assert.Contains("E/W Offset: | 0 |", Gui(HostRun.Run("key P;state", folder))[0]);
+            Assert.Contains("E/W Offset: | 0 |", HostRun.Lines(HostRun.Run("key P;state", folder), "gui")[0]);
             Assert.False(File.Exists(file));
         }
     }

@@ -187,7 +187,7 @@ namespace UnityEngine
     public sealed class Event
     {
         public static Event current { get { return new Event(); } }
-        public bool control { get { return Input.down.Contains(KeyCode.LeftControl) || Input.down.Contains(KeyCode.RightControl); } }
+        public bool control { get { return Input.GetKey(KeyCode.LeftControl) || Input.GetKey(KeyCode.RightControl); } }
     }
 
     public static class Screen
