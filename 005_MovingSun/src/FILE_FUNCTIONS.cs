@@ -1,3 +1,4 @@
+using ColossalFramework.Plugins;
 using System;
 using System.Linq;
 using System.IO;
@@ -44,12 +45,14 @@ namespace MovingSun
         {
             try
             {
-                FileStream StreamOut = File.Create(FileName);
-                bformatter.Serialize(StreamOut, data);
-                StreamOut.Close();
+                using (FileStream StreamOut = File.Create(FileName))
+                {
+                    bformatter.Serialize(StreamOut, data);
+                }
             }
-            catch
+            catch (Exception ex)
             {
+                DebugOutputPanel.AddMessage(PluginManager.MessageType.Error, "Moving Sun: settings not saved: " + ex.Message);
             }
         }
         /// <summary>

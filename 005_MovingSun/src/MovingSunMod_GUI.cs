@@ -234,13 +234,13 @@ namespace MovingSun
 
                 //bottom buttons
                 Color prevcol = Color.white;
-                GUI.color = prevcol;
                 string t = "On";
                 if (data.Auto == false)
                 {
                     t = "Off";
                     prevcol = Color.grey;
                 }
+                GUI.color = prevcol;
                 if (GUI.Button(new Rect(data.SunBoxPos.x, data.SunBoxPos.y + BoxSize.y - 19, 80, 18), "Auto:" + t))
                 {
                     data.Auto = !data.Auto;
