@@ -27,13 +27,13 @@ namespace MovingSun
             {
                 if(logFile == null)
                 {
-                    logFile = new StreamWriter(new FileStream(LogName, System.IO.FileMode.Create,
-                        System.IO.FileAccess.Write, System.IO.FileShare.Read));
+                    logFile = new StreamWriter(new FileStream(LogName, FileMode.Create,
+                        FileAccess.Write, FileShare.Read));
                     logFile.WriteLine("NewFile:");
                     logFile.Close();
                 }
-                logFile = new StreamWriter(new FileStream(LogName, System.IO.FileMode.Append, 
-                    System.IO.FileAccess.Write, System.IO.FileShare.Read));
+                logFile = new StreamWriter(new FileStream(LogName, FileMode.Append, 
+                    FileAccess.Write, FileShare.Read));
                 logFile.WriteLine(DateTime.Now.ToString() + "  " + text);
                 logFile.Close();
             }
@@ -71,7 +71,7 @@ namespace MovingSun
                     LogMessage("sunmod", "LoadingFile");
                     using (FileStream StreamIn = File.Open(FileName, FileMode.Open))
                     {
-                        data = (SUNDATA)(bformatter.Deserialize(StreamIn));
+                        data = (SUNDATA)bformatter.Deserialize(StreamIn);
                     }
                     LogMessage("sunmod", "LoadedFile");
                 }

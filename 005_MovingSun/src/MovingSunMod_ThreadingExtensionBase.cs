@@ -1,6 +1,5 @@
 using ICities;
 using ColossalFramework;
-using ColossalFramework.Math;
 using UnityEngine;
 using ColossalFramework.UI;
 
@@ -12,19 +11,19 @@ namespace MovingSun
     /// </summary>
     public class MovingSunMod_ThreadingExtensionBase : ThreadingExtensionBase
     {
-        ColossalFramework.UI.UIView uiView;
+        UIView uiView;
         MovingSunMod_GUI gui;
         public override void OnUpdate(float realTimeDelta, float simulationTimeDelta)
         {
             if (uiView == null)
             {
-                uiView = UIView.FindObjectOfType<ColossalFramework.UI.UIView>();
-                gui = uiView.gameObject.GetComponent(typeof(MovingSunMod_GUI)) as MovingSunMod_GUI;
+                uiView = UIView.FindObjectOfType<UIView>();
+                gui = uiView.gameObject.GetComponent<MovingSunMod_GUI>();
 
             }
             if (gui == null)
             {
-                gui = uiView.gameObject.AddComponent(typeof(MovingSunMod_GUI)) as MovingSunMod_GUI;
+                gui = uiView.gameObject.AddComponent<MovingSunMod_GUI>();
             }
 
             if (this.managers.threading.simulationPaused == false)

@@ -1,5 +1,4 @@
 using ColossalFramework;
-using ColossalFramework.Globalization;
 using ColossalFramework.Plugins;
 using ICities;
 using UnityEngine;
@@ -100,8 +99,8 @@ namespace TreeBrush
         #endregion
 
 
-        ColossalFramework.SavedInputKey increaseKey;
-        ColossalFramework.SavedInputKey decreaseKey;
+        SavedInputKey increaseKey;
+        SavedInputKey decreaseKey;
 
     }
 }

@@ -33,7 +33,3 @@ namespace ColossalFramework.Plugins
         public enum MessageType { Error, Warning, Message }
     }
 }
-
-// Only named by the mods' using lines.
-namespace ColossalFramework.Math { class Unused { } }
-namespace ColossalFramework.Globalization { class Unused { } }
