@@ -139,11 +139,10 @@ namespace MovingSun
         public float SunXangle()
         {
             //ratio
-            float returnVal = 0;
             float min = 1;
             float max = 180;
             float rat = data.SunY / 180f;
-            returnVal = (1 - rat) * (min + (rat * max));
+            float returnVal = (1 - rat) * (min + (rat * max));
             return returnVal * (data.MaxElevation / 45f);
         }
         public float ShowSlider(float Val, string Name, float min, float max, int index)
@@ -233,15 +232,15 @@ namespace MovingSun
                 }
 
                 //bottom buttons
-                Color prevcol = Color.white;
-                string t = "On";
+                Color autoColor = Color.white;
+                string autoText = "On";
                 if (data.Auto == false)
                 {
-                    t = "Off";
-                    prevcol = Color.grey;
+                    autoText = "Off";
+                    autoColor = Color.grey;
                 }
-                GUI.color = prevcol;
-                if (GUI.Button(new Rect(data.SunBoxPos.x, data.SunBoxPos.y + BoxSize.y - 19, 80, 18), "Auto:" + t))
+                GUI.color = autoColor;
+                if (GUI.Button(new Rect(data.SunBoxPos.x, data.SunBoxPos.y + BoxSize.y - 19, 80, 18), "Auto:" + autoText))
                 {
                     data.Auto = !data.Auto;
                 }
@@ -263,20 +262,20 @@ namespace MovingSun
                     data.MaxInt = 4.2f;
                     data.Auto = true;
                 }
-                string def = "HotKey: " + data.HotKey;
+                string hotKeyText = "HotKey: " + data.HotKey;
                 if (doWaitForKey == true)
                 {
                     if (WaitForKeyString == "")
                     {
-                        def = "Select New Key";
+                        hotKeyText = "Select New Key";
                     }
                     else
                     {
-                        def = "Set: " + WaitForKeyString;
+                        hotKeyText = "Set: " + WaitForKeyString;
                     }
                 }
 
-                if (GUI.Button(new Rect(data.SunBoxPos.x + (BoxSize.x / 2) - 55, data.SunBoxPos.y + BoxSize.y - 39, 110, 18), def))
+                if (GUI.Button(new Rect(data.SunBoxPos.x + (BoxSize.x / 2) - 55, data.SunBoxPos.y + BoxSize.y - 39, 110, 18), hotKeyText))
                 {
                     if (doWaitForKey == true && WaitForKeyString != "")
                     {
@@ -303,11 +302,10 @@ namespace MovingSun
                 GUI.Label(new Rect(data.SunBoxPos.x + BoxSize.x - 55, data.SunBoxPos.y + 20, 50, 20), calcSpeed.ToString());
 
 
-                float cycl = 0;
-                cycl = 1f / Time.smoothDeltaTime;
+                float cycl = 1f / Time.smoothDeltaTime;
                 // Estimated seconds for one pass; divides by zero speed or multiplier (paused),
                 // giving infinity.
-                cycl = (((164 / (Time.smoothDeltaTime * 10 * calcSpeed * SpeedMultiplier)))) / cycl / 2;
+                cycl = 164 / (Time.smoothDeltaTime * 10 * calcSpeed * SpeedMultiplier) / cycl / 2;
                 string cyclStr = (int)cycl + "s";
 
                 if (cycl < 10) { cyclStr = cycl.ToString("#.#") + "s"; }
@@ -357,13 +355,13 @@ namespace MovingSun
             {
                 data.TintAmount = defaultTint;
             }
-            Light ll = LightTrans.GetComponent<Light>();
+            Light sunLight = LightTrans.GetComponent<Light>();
             int v = 245;
             // Exactly 1.1 intensity switches to a fixed vanilla-like angle and colour instead of
             // the mod's values.
-            if (ll.intensity != 1.1f)
+            if (sunLight.intensity != 1.1f)
             {
-                ll.intensity = data.SunInt;
+                sunLight.intensity = data.SunInt;
 
                 float pitch = data.SunX;
                 float yaw = data.SunY + 90 + data.EWoffset;
@@ -377,40 +375,40 @@ namespace MovingSun
 
                 // Warm tint dims green and blue; the first half of the arc uses a cool tint
                 // instead. TintAmount above 245 wraps the byte casts.
-                Color col = new Color32((byte)v, (byte)(v - (int)(data.TintAmount * .3f)), (byte)(v - (data.TintAmount)), 255);
+                Color col = new Color32((byte)v, (byte)(v - (int)(data.TintAmount * .3f)), (byte)(v - data.TintAmount), 255);
                 if (data.SunY < 90)
                 {
                     col = new Color32((byte)(v - (int)(data.TintAmount * .2f)), (byte)(v - (int)(data.TintAmount * .25f)),
                         (byte)v, 255);
                 }
 
-                ll.color = col;
+                sunLight.color = col;
             }
             else
             {
                 LightTrans.eulerAngles = new Vector3(80, 60, 0);
-                ll.color = VanillaColor;
+                sunLight.color = VanillaColor;
             }
 
             //default intensity
-            float v2 = data.MaxInt;
+            float maxInt = data.MaxInt;
 
             // Intensity peaks at X=20; below it drops MaxInt/10 per degree (zero at X=10), above
             // it 0.06 per degree but never under 75% of MaxInt.
-            float c2 = v2;
+            float intensity = maxInt;
             if (X > 20)
             {
-                c2 = v2 - ((X - 20) * .06f);
+                intensity = maxInt - ((X - 20) * .06f);
             }
             if (X <= 20)
             {
-                c2 = v2 - ((20 - X) * (v2 / 10));
+                intensity = maxInt - ((20 - X) * (maxInt / 10));
             }
 
-            if (c2 > v2) { c2 = v2; }
-            if (c2 < 0) { c2 = 0; }
-            if (X > 20 && c2 < v2 * .75f) { c2 = v2 * .75f; }
-            if (data.Auto == true) { data.SunInt = c2; }
+            if (intensity > maxInt) { intensity = maxInt; }
+            if (intensity < 0) { intensity = 0; }
+            if (X > 20 && intensity < maxInt * .75f) { intensity = maxInt * .75f; }
+            if (data.Auto == true) { data.SunInt = intensity; }
         }
     }
 }
